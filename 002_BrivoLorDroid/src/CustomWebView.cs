@@ -62,7 +62,7 @@ namespace BrivoLor.Droid
             base.OnWindowFocusChanged(hasWindowFocus);
         }
 
-        protected override void OnElementChanged(ElementChangedEventArgs<WebView> e)
+        protected override void OnElementChanged(ElementChangedEventArgs<Xamarin.Forms.WebView> e)
         {
             // On the first call the native view may not exist yet, and then no settings are
             // applied here; the focus handler applies them later.
