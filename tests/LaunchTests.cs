@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
 using Android.App;
 using Android.Content;
 using Android.OS;
@@ -20,6 +23,17 @@ namespace BrivoLor.Tests
             var activity = new MainActivity();
             new Instrumentation().CallActivityOnCreate(activity, null);
             return activity;
+        }
+
+        /// <summary>How many portal loads the renderer made during <paramref name="action"/>.</summary>
+        internal static int PortalLoads(Action action)
+        {
+            var log = new StringWriter();
+            var console = Console.Out;
+            Console.SetOut(log);
+            try { action(); }
+            finally { Console.SetOut(console); }
+            return Regex.Matches(log.ToString(), "load https://webapp.portal.example/").Count;
         }
 
         [Theory]

@@ -4,6 +4,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using System;
 
+[assembly: ExportRenderer(typeof(BrivoLor.CustomWebView), typeof(BrivoLor.Droid.CustomWebView))]
 namespace BrivoLor.Droid
 {
     /// <summary>

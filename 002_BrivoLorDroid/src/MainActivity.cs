@@ -120,10 +120,6 @@ namespace BrivoLor.Droid
                 }
             }
 
-            // Runs for every event, including key-up and unmapped keys, so a mapped key-down
-            // reaches the app twice and every other event sends 0.
-            CurrentInstance.NativeKeydownPressed(keyCode);
-
             // The event still goes to the normal Android dispatch, so the focused view also
             // receives the key.
             return base.DispatchKeyEvent(e);
