@@ -65,8 +65,8 @@ namespace BrivoLor.Droid
 
         protected override void OnElementChanged(ElementChangedEventArgs<Xamarin.Forms.WebView> e)
         {
-            // On the first call the native view may not exist yet, and then no settings are
-            // applied here; the focus handler applies them later.
+            // The base call makes the native view, so the settings apply when the element is attached.
+            base.OnElementChanged(e);
             if (Control != null)
             {
                 string useragent = "Mozilla/5.0 (Linux; Android 7.1.2; AFTMM Build/NS6268; wv) AppleWebKit/537.36 (KHTML, like Gecko) Version/4.0 Chrome/70.0.3538.110 Mobile Safari/537.36; 22HBG; Sample Vendor";
@@ -94,10 +94,6 @@ namespace BrivoLor.Droid
             }
 
             LinkClicked?.Invoke(this, new EventArgs());
-
-            // The base call comes after the settings, so settings only touch a view that already
-            // existed on entry.
-            base.OnElementChanged(e);
         }
     }
 }
