@@ -34,5 +34,5 @@ namespace Android.Content.PM
     [Flags]
     public enum ConfigChanges { ScreenSize = 1024 }
 
-    public enum Permission { Granted = 0 }
+    public enum Permission { }
 }

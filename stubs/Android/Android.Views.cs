@@ -25,8 +25,6 @@ namespace Android.Views
 
         public ViewGroup(Context context) : base(context) { }
 
-        public int ChildCount => children.Count;
-
         public View GetChildAt(int index) => children[index];
 
         public void AddView(View child) => children.Add(child);

@@ -67,9 +67,7 @@ namespace Xamarin.Forms.Platform.Android
 
     public class ElementChangedEventArgs<TElement> : EventArgs where TElement : Element
     {
-        public ElementChangedEventArgs(TElement oldElement, TElement newElement) { OldElement = oldElement; NewElement = newElement; }
-
-        public TElement OldElement { get; }
+        public ElementChangedEventArgs(TElement oldElement, TElement newElement) { NewElement = newElement; }
 
         public TElement NewElement { get; }
     }
@@ -113,17 +111,14 @@ namespace Xamarin.Forms.Platform.Android
 
         internal void SetElement(WebView element)
         {
-            var old = Element;
             Element = element;
-            OnElementChanged(new ElementChangedEventArgs<WebView>(old, element));
+            OnElementChanged(new ElementChangedEventArgs<WebView>(null, element));
         }
 
         protected virtual void OnElementChanged(ElementChangedEventArgs<WebView> e)
         {
             if (Control == null)
                 Control = new global::Android.Webkit.WebView(Context);
-            if (e.NewElement == null)
-                return;
             e.NewElement.PropertyChanged += (sender, args) =>
             {
                 if (args.PropertyName == WebView.SourceProperty.PropertyName)
