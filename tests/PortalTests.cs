@@ -18,6 +18,10 @@ namespace BrivoLor.Tests
             activity.DispatchKeyEvent(new KeyEvent(KeyEventActions.Up, key));
         }
 
+        /// <summary>Raises the page's web view's Navigated as its renderer does at the end of a load.</summary>
+        static void Navigated(WebView web, WebNavigationResult result) =>
+            ((IWebViewController)web).SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, web.Source, "", result));
+
         static void AssertMessageShown()
         {
             var screen = Launcher.Program.Screen();
@@ -46,7 +50,7 @@ namespace BrivoLor.Tests
             Assert.Equal(4, PortalLoads(() => ((TapGestureRecognizer)button.GestureRecognizers[0]).SendTapped(button)));
 
             var web = ((Droid.CustomWebView)activity.Window.DecorView.GetChildAt(0)).Element;
-            ((IWebViewController)web).SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, web.Source, "", WebNavigationResult.Success));
+            Navigated(web, WebNavigationResult.Success);
             Assert.Equal(0, PortalLoads(() => Press(activity, Keycode.DpadCenter)));
         }
 
@@ -62,11 +66,11 @@ namespace BrivoLor.Tests
             {
                 if (loadedScreen != null || e.PropertyName != WebView.SourceProperty.PropertyName)
                     return;
-                ((IWebViewController)web).SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, web.Source, "", WebNavigationResult.Success));
+                Navigated(web, WebNavigationResult.Success);
                 loadedScreen = Launcher.Program.Screen();
             };
 
-            var loads = PortalLoads(() => ((IWebViewController)web).SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, web.Source, "", WebNavigationResult.Failure)));
+            var loads = PortalLoads(() => Navigated(web, WebNavigationResult.Failure));
 
             Assert.Contains("web view: https://webapp.portal.example/", loadedScreen);
             Assert.DoesNotContain("Riprova", loadedScreen);

@@ -15,22 +15,23 @@ namespace Android.Webkit
         public void SetBackgroundColor(Graphics.Color color) { }
     }
 
-    /// <summary>Starts at Android's defaults; the methods change nothing the stand-in uses.</summary>
+    /// <summary>Starts with Android's defaults where they differ from the app's settings; the methods
+    /// change nothing the stand-in uses.</summary>
     public class WebSettings
     {
         public enum RenderPriority { High = 1 }
 
         public string UserAgentString { get; set; }
         public bool BuiltInZoomControls { get; set; }
-        public bool DisplayZoomControls { get; set; } = true;
+        public bool DisplayZoomControls { get; set; }
         public bool LoadWithOverviewMode { get; set; }
         public bool UseWideViewPort { get; set; }
-        public CacheModes CacheMode { get; set; } = CacheModes.Default;
+        public CacheModes CacheMode { get; set; }
         public bool AllowUniversalAccessFromFileURLs { get; set; }
-        public bool AllowContentAccess { get; set; } = true;
+        public bool AllowContentAccess { get; set; }
         public bool AllowFileAccessFromFileURLs { get; set; }
         public bool JavaScriptEnabled { get; set; }
-        public bool MediaPlaybackRequiresUserGesture { get; set; } = true;
+        public bool MediaPlaybackRequiresUserGesture { get; set; }
         public MixedContentHandling MixedContentMode { get; set; } = MixedContentHandling.NeverAllow;
         public bool DomStorageEnabled { get; set; }
 
@@ -39,7 +40,7 @@ namespace Android.Webkit
         public void SetRenderPriority(RenderPriority priority) { }
     }
 
-    public enum CacheModes { Default = -1, NoCache = 2 }
+    public enum CacheModes { NoCache = 2 }
 
     public enum MixedContentHandling { AlwaysAllow = 0, NeverAllow = 1 }
 }
