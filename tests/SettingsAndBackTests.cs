@@ -19,13 +19,15 @@ namespace BrivoLor.Tests
             Assert.True(settings.JavaScriptEnabled);
             Assert.True(settings.DomStorageEnabled);
             Assert.Equal(Android.Webkit.CacheModes.NoCache, settings.CacheMode);
-            Assert.Equal(Android.Webkit.MixedContentHandling.AlwaysAllow, settings.MixedContentMode);
+            Assert.Equal(Android.Webkit.MixedContentHandling.NeverAllow, settings.MixedContentMode);
 
             var linkClicked = 0;
             renderer.LinkClicked += (s, e) => linkClicked++;
+            settings.MixedContentMode = Android.Webkit.MixedContentHandling.AlwaysAllow;
             activity.Window.DecorView.DispatchWindowFocusChanged(true);
 
             Assert.EndsWith("Mobile Safari/537.36;", settings.UserAgentString);
+            Assert.Equal(Android.Webkit.MixedContentHandling.NeverAllow, settings.MixedContentMode);
             Assert.Equal(1, linkClicked);
         }
 

@@ -47,9 +47,8 @@ namespace BrivoLor.Droid
                 Control.Settings.AllowFileAccessFromFileURLs = false;
                 Control.Settings.JavaScriptEnabled = true;
                 Control.Settings.MediaPlaybackRequiresUserGesture = false;
-                // Lets a secure page load insecure media and scripts; without it such content is
-                // blocked.
-                Control.Settings.MixedContentMode = Android.Webkit.MixedContentHandling.AlwaysAllow;
+                // A secure page may not load insecure media and scripts; such content is blocked.
+                Control.Settings.MixedContentMode = Android.Webkit.MixedContentHandling.NeverAllow;
                 Control.Settings.SetEnableSmoothTransition(true);
                 Control.Settings.SetRenderPriority(Android.Webkit.WebSettings.RenderPriority.High);
                 Control.Settings.DomStorageEnabled = true;
@@ -84,7 +83,7 @@ namespace BrivoLor.Droid
                 Control.Settings.AllowFileAccessFromFileURLs = false;
                 Control.Settings.JavaScriptEnabled = true;
                 Control.Settings.MediaPlaybackRequiresUserGesture = false;
-                Control.Settings.MixedContentMode = Android.Webkit.MixedContentHandling.AlwaysAllow;
+                Control.Settings.MixedContentMode = Android.Webkit.MixedContentHandling.NeverAllow;
                 Control.Settings.SetEnableSmoothTransition(true);
                 Control.Settings.SetRenderPriority(Android.Webkit.WebSettings.RenderPriority.High);
 
