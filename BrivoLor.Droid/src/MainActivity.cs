@@ -32,14 +32,13 @@ namespace BrivoLor.Droid
             base.OnCreate(savedInstanceState);
             // API level 30 and above use the window fullscreen flag; older levels use the system
             // UI visibility flags instead.
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 30)
+            if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.R)
             {
                 Window.AddFlags(WindowManagerFlags.Fullscreen);
             }
             else
             {
-                StatusBarVisibility visibility = (StatusBarVisibility)(SystemUiFlags.LayoutStable | SystemUiFlags.LayoutFullscreen | SystemUiFlags.LowProfile);
-                Window.DecorView.SystemUiVisibility = (StatusBarVisibility)visibility;
+                Window.DecorView.SystemUiVisibility = (StatusBarVisibility)(SystemUiFlags.LayoutStable | SystemUiFlags.LayoutFullscreen | SystemUiFlags.LowProfile);
 
             }
             // Essentials is initialised before Forms and before LoadApplication, so the shared app
