@@ -39,9 +39,9 @@ namespace BrivoLor
         /// <summary>
         /// Raises NativeKeyDown with the key code; MainPage treats 13 as Enter.
         /// </summary>
-        public void NativeKeydownPressed(int KeyDown)
+        public void NativeKeydownPressed(int keyCode)
         {
-            NativeKeyDown?.Invoke(this, KeyDown);
+            NativeKeyDown?.Invoke(this, keyCode);
         }
     }
 }

@@ -17,7 +17,7 @@ namespace BrivoLor
 
         public MainPage()
         {
-            CurrentInstance = ((App)Application.Current);
+            CurrentInstance = (App)Application.Current;
 
             InitializeComponent();
 
