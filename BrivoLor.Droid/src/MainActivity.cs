@@ -25,7 +25,7 @@ namespace BrivoLor.Droid
         Toast CloseToast;
         protected override void OnCreate(Bundle savedInstanceState)
         {
-            using var ss = this.Assets.Open("index.html");
+            using var assetStream = this.Assets.Open("index.html");
             TabLayoutResource = Resource.Layout.Tabbar;
             ToolbarResource = Resource.Layout.Toolbar;
 
